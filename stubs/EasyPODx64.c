@@ -2,7 +2,7 @@
  * Stand-in for the EasyPOD USB device and its Windows driver EasyPODx64.dll, which can't be had
  * here: one device at index 0, whose VID and PID come in hex from EASYPOD_VID and EASYPOD_PID,
  * and which sends back the bytes it is sent. Built as libEasyPODx64.so, which Mono loads for
- * Module1's DllImport("EasyPODx64.dll").
+ * the class EasyPODx64's DllImport("EasyPODx64.dll").
  */
 #include <stdint.h>
 #include <stdlib.h>
@@ -11,7 +11,7 @@
 #define CANNOT_FINDE_THE_DEVICE_SPECIFIED 0xE0000003u
 #define CALL_READ_DATA_TIMEOUT 0xE0000008u
 
-/* Laid out as Module1.MW_EasyPOD: packed, Handle at byte 16, report sizes at bytes 24-35. */
+/* Laid out as EasyPODx64.MW_EasyPOD: packed, Handle at byte 16, report sizes at bytes 24-35. */
 #pragma pack(push, 1)
 typedef struct
 {

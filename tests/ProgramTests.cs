@@ -37,11 +37,11 @@ public class ProgramTests
     [Fact]
     public void BytesLeftByEarlierConnectionAreCleared()
     {
-        var pod = new Module1.MW_EasyPOD { VID = 0x1234, PID = 0xAB };
+        var pod = new EasyPODx64.MW_EasyPOD { VID = 0x1234, PID = 0xAB };
         uint written = 0;
-        Module1.ConnectPOD(ref pod, 0);
-        Module1.WriteData(ref pod, new byte[] { 0xEE }, 1, ref written);
-        Module1.DisconnectPOD(ref pod);
+        EasyPODx64.ConnectPOD(ref pod, 0);
+        EasyPODx64.WriteData(ref pod, new byte[] { 0xEE }, 1, ref written);
+        EasyPODx64.DisconnectPOD(ref pod);
         Assert.Equal((0, "01"), Run("1234", "AB", "01"));
     }
 }

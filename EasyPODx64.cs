@@ -5,7 +5,7 @@ using Microsoft.VisualBasic.CompilerServices;
 namespace WellaRio.NET_x64
 {
     [StandardModule]
-    internal static class Module1
+    internal static class EasyPODx64
     {
         public const int ERROR_SUCCESS = 0;
         /// <summary>
