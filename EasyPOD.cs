@@ -1,18 +1,20 @@
+using System.Runtime.InteropServices;
+
 public static class EasyPOD
 {
-	[System.Runtime.InteropServices.DllImport("EasyPOD.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+	[DllImport("EasyPOD.dll", CallingConvention = CallingConvention.StdCall)]
 	public static extern uint ConnectPOD(ref MW_EasyPOD pEasyPOD, uint Index);
 
-	[System.Runtime.InteropServices.DllImport("EasyPOD.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+	[DllImport("EasyPOD.dll", CallingConvention = CallingConvention.StdCall)]
 	public static extern uint WriteData(ref MW_EasyPOD pEasyPOD, byte[] lpBuffer, uint nNumberOfBytesToWrite, out uint lpNumberOfBytesWritten);
 
-	[System.Runtime.InteropServices.DllImport("EasyPOD.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+	[DllImport("EasyPOD.dll", CallingConvention = CallingConvention.StdCall)]
 	public static extern uint ReadData(ref MW_EasyPOD pEasyPOD, byte[] lpBuffer, uint nNumberOfBytesToRead, out uint lpNumberOfBytesRead);
 
-	[System.Runtime.InteropServices.DllImport("EasyPOD.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+	[DllImport("EasyPOD.dll", CallingConvention = CallingConvention.StdCall)]
 	public static extern uint DisconnectPOD(ref MW_EasyPOD pEasyPOD);
 
-	[System.Runtime.InteropServices.DllImport("EasyPOD.dll", CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+	[DllImport("EasyPOD.dll", CallingConvention = CallingConvention.StdCall)]
 	public static extern uint ClearPODBuffer(ref MW_EasyPOD pEasyPOD);
 
 	/// <summary>
